@@ -1,0 +1,10 @@
+using UnityEngine;
+public enum GameState{
+
+		GameReady,
+		GameRunning,
+		GamePause,
+		GameOverFall,
+		GameOverHit,
+		GameOver
+}

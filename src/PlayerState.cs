@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum PlayerState 
+{
+	Shield,
+	Boost,
+	Gong,
+	Magnet,
+	CoinDoubler,
+	Multiplier,
+	Ordinary
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+public enum SwipeDirection
+{
+	RIGHT,
+	LEFT,
+	UP,	
+	DOWN,
+	NO_SWIPE
+}

@@ -1,0 +1,12 @@
+namespace WelbeVel.Analysis
+{
+  public interface IAnalytics 
+  {
+    void SendEventToAnalytics(string category, string action);
+
+    void SendEventToAnalytics(string category, string action, string eventLabel);
+
+    void SendEventToAnalytics(string category, string action, string eventLabel, 
+                              int eventValue = -1);
+  }
+}
