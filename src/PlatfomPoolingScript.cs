@@ -12,6 +12,7 @@ public class PlatfomPoolingScript : MonoBehaviour
 	public GameObject[] environment8; 
 	public GameObject[] environment9; 
 	public GameObject[][] Track1;	
+	public GameObject tutCollider;
 	
 	private GameObject lastPlatform;
 	private Vector3	intantiationPosition;	
@@ -159,6 +160,22 @@ public class PlatfomPoolingScript : MonoBehaviour
 	}
 	
 	
+	/// <summary>
+	/// Sets the gap left before the next piece is laid.
+	/// </summary>
+	public void SetOffset(Vector3 gap)
+	{
+		offset = gap;
+	}
+
+	/// <summary>
+	/// Puts a tutorial trigger at the given place.
+	/// </summary>
+	public void InstantiateTutCollider(Vector3 position)
+	{
+		Instantiate(tutCollider, position, Quaternion.identity);
+	}
+
 	/// <summary>
 	/// Range's int upper bound is exclusive, so every entry of arr can be picked with equal odds.
 	/// </summary>

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class PowerRangeScript : MonoBehaviour 
 {
-	private CreateScript createScript;
+	private PlatfomPoolingScript createScript;
 	private MainScript mainScript;
 	GameObject gameManager;
 	private	PlatfomPoolingScript platfomPoolingScript; 
@@ -11,7 +11,7 @@ public class PowerRangeScript : MonoBehaviour
 	void Start ()
 	{
 		gameManager = GameObject.Find("GameManager");
-		createScript = gameManager.GetComponent<CreateScript>();
+		createScript = gameManager.GetComponent<PlatfomPoolingScript>();
 		mainScript = gameManager.GetComponent<MainScript>();	
 	}
 	

@@ -16,7 +16,7 @@ public class WaypointsScript : MonoBehaviour
     PoolingScript poolingScript;
     MainScript mainScript;
     ScoreManager scoreManager;
-    CreateScript createScript;
+    PlatfomPoolingScript createScript;
     GameObject gameManager;
     int count;
     Vector3 coinDistance;
@@ -25,7 +25,7 @@ public class WaypointsScript : MonoBehaviour
     {
         gameManager = GameObject.Find("GameManager");
         poolingScript = gameManager.GetComponent<PoolingScript>();
-        createScript = gameManager.GetComponent<CreateScript>();
+        createScript = gameManager.GetComponent<PlatfomPoolingScript>();
         mainScript = gameManager.GetComponent<MainScript>();
         scoreManager = gameManager.GetComponent<ScoreManager>();
     }

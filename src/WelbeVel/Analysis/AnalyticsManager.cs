@@ -91,6 +91,14 @@ namespace WelbeVel.Analysis
             onSendEvent(CategoryType.AD, actionType, extraParams);
         }
 
+        /*
+        *  Send IAP Event
+        */
+        public void SendIAPEvent(ActionType actionType)
+        {
+            onSendEvent(CategoryType.IAP, actionType, null);
+        }
+
         /// <summary>
         /// Turns the category into the GA category string and picks the label; only AD supplies a
         /// label, so other categories send none.
