@@ -39,6 +39,12 @@ namespace UnityEngine
 				if (g.transform.parent == null) g.Refresh();
 		}
 
+		/// <summary>Keeps an object out of the scene, as a prefab asset, for Instantiate to copy.</summary>
+		public static void MakePrefab(GameObject go)
+		{
+			go.asset = true;
+		}
+
 		/// <summary>Runs one frame of 1/60 s scaled by Time.timeScale.</summary>
 		public static void Frame()
 		{
