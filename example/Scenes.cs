@@ -236,7 +236,7 @@ public static class Scenes
 				waypoints.spawnPoint = Go("SpawnPoint", piece, new Vector3(0, 0, 45)).transform;
 				waypoints.waterFall1 = Go("WaterFall1", piece);
 				waypoints.waterFall2 = Go("WaterFall2", piece);
-				waypoints.sideColliderBrokenTrack = Go("SideCollider", piece);
+				if (type == 4) waypoints.sideColliderBrokenTrack = Go("SideCollider", piece);
 				Go("EndPoint", piece, new Vector3(0, 0, 90));
 				Go("BoostJumpCollider", piece, new Vector3(0, 0, 80), true, "BoostJump");
 				Go("EnvDestroyPoint", piece, new Vector3(0, 0, 90), true, "EnvDestroyPoint");

@@ -89,7 +89,7 @@ namespace UnityEngine
 		public void Move(Vector3 motion)
 		{
 			Vector3 from = transform.position, to = from + motion;
-			isGrounded = ground && from.y >= 0 && to.y <= 0;
+			isGrounded = ground && motion.y < 0 && from.y >= 0 && to.y <= 0;
 			if (!isGrounded)
 			{
 				transform.position = to;
