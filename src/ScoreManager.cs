@@ -231,6 +231,7 @@ public class ScoreManager : MonoBehaviour
 		// Completed".
 		missionCompleteLabel.text = "Mission "+ currentMission + " Completed";
 		missionTokenUItweener.Play(true);
+		clickManager.StartCoroutine("RevertMissionTokenPanel");
 	}
 	#endregion
 }
