@@ -11,6 +11,7 @@ public static class Scenes
 	{
 		EngineHost.scenes["Splash"] = Splash;
 		EngineHost.scenes["UnicornGame"] = UnicornGame;
+		EngineHost.scenes["Extras"] = Extras;
 	}
 
 	static GameObject Go(string name, GameObject parent = null, bool active = true, string tag = null)
@@ -274,5 +275,43 @@ public static class Scenes
 		pooling.pathLane = new float[] { -4, 0, 4 };
 		pooling.Gong = Go("Gong", null, false);
 		Go("GongTrigger", pooling.Gong, true, "Gong");
+	}
+
+	/// <summary>NGUI's inventory example, the tap hint, a sprite sheet and particles, each on its own object.</summary>
+	static void Extras()
+	{
+		GameObject ui = Go("UI Root");
+		InvDatabase database = Go("ItemDatabase").AddComponent<InvDatabase>();
+		string[] items = { "Sword", "Shield", "Axe" };
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject model = Go(items[i] + "Model");
+			EngineHost.MakePrefab(model);
+			database.items.Add(new InvBaseItem { id16 = 10 * (i + 1), name = items[i], slot = i == 1 ? InvBaseItem.Slot.Shield : InvBaseItem.Slot.Weapon, minItemLevel = 5, maxItemLevel = 10, attachment = model });
+		}
+		GameObject hero = Go("Character");
+		InvEquipment equipment = hero.AddComponent<InvEquipment>();
+		hero.AddComponent<EquipItems>().itemIDs = new[] { 10, 20, 99 };
+		Go("RightHand", hero).AddComponent<InvAttachmentPoint>().slot = InvBaseItem.Slot.Weapon;
+		Go("Back", hero).AddComponent<InvAttachmentPoint>().slot = InvBaseItem.Slot.Weapon;
+		Go("LeftHand", hero).AddComponent<InvAttachmentPoint>().slot = InvBaseItem.Slot.Shield;
+		Go("RandomItemButton", ui).AddComponent<EquipRandomItem>().equipment = equipment;
+		GameObject bag = Go("Inventory", ui);
+		UIEquipmentSlot worn = Go("WeaponSlot", bag).AddComponent<UIEquipmentSlot>();
+		worn.equipment = equipment;
+		worn.slot = InvBaseItem.Slot.Weapon;
+		worn.label = Label("WeaponLabel", worn.gameObject);
+		UIStorageSlot stored = Go("StorageSlot", bag).AddComponent<UIStorageSlot>();
+		stored.storage = bag.AddComponent<UIItemStorage>();
+		stored.label = Label("StorageLabel", stored.gameObject);
+
+		TapAnim tap = Go("TapHint", ui).AddComponent<TapAnim>();
+		tap.isTap = true;
+		tap.tapAnimGo = Sprite("TapSprite", tap.gameObject).gameObject;
+		tap.tapSpriteAnim = tap.tapAnimGo.AddComponent<UISpriteAnimation>();
+		Go("SpriteSheet").AddComponent<Renderer>().gameObject.AddComponent<SpriteSheetTest>();
+		GetSetParticle particles = Go("Particles").AddComponent<GetSetParticle>();
+		particles.particleEmitter = particles.gameObject.AddComponent<ParticleEmitter>();
+		EngineHost.MakePrefab(particles.colllideGo = Go("CoinCollider", null, true, "Coins"));
 	}
 }
