@@ -46,6 +46,7 @@ public class ClickManager : MonoBehaviour {
 		mainScript = (MainScript)gameManager.GetComponent(typeof(MainScript));
 		scoreManager = (ScoreManager)gameManager.GetComponent(typeof(ScoreManager));
 		virtualStore = (VirtualStore)gameManager.GetComponent(typeof(VirtualStore));
+		mShareContext = new AndroidJavaClass("com.example.game.Share");
 	}
 	
 	void OnApplicationPause(bool pauseStatus){ 		
