@@ -148,7 +148,7 @@ public static class Scenes
 		highScript.playerName = Label("PlayerName", highScript.EnterYourNameHUD, "Player Name");
 		highScript.GlobalLeaderBoardHUD = Go("GlobalLeaderBoardHud", high, false);
 		highScript.loadingSpriteNew = global.loadingSpriteNew = Go("LoadingSprite1", high, false);
-		highScript.connectionFailure = Go("ConnectionFailure", high, false);
+		highScript.connectionFailure = Go("ConnectionFailure", ui, false);
 		Label("FailureText", highScript.connectionFailure, "No connection");
 		GameObject topFive = Go("TopFive", high);
 		global.loadingSprite = Go("LoadingSprite", topFive, false);

@@ -59,7 +59,7 @@ public class GetSetHighscoreScript : MonoBehaviour {
 	
 	void HomeBtnClick()
 	{
-		Application.LoadLevel("templeRun");
+		Application.LoadLevel("UnicornGame");
 	}
 	
 	IEnumerator GetAllData()
