@@ -80,6 +80,7 @@ public static class Scenes
 		main.clickManager = score.clickManager = click;
 		click.mainMenuHid = Go("MainMenuHud", ui, false);
 		click.soundSpriteMainMenu = Sprite("SoundSprite", click.mainMenuHid);
+		Label("Buttons", click.mainMenuHid, "PLAY  SHOP  MISSIONS  HIGHSCORE  SOUND");
 		click.titleHud = Go("TitleHud", ui, false);
 		Label("Title", click.titleHud, "UNICORN DASH");
 		GameObject rate = Go("RateThisAppHud", ui, false);
@@ -98,7 +99,7 @@ public static class Scenes
 		click.progressBar.AddComponent<UISlider>();
 		click.tapPanel = Go("TapPanel", play, false);
 		click.tiltPanel = Go("TiltPanel", play, false);
-		click.TutBottomPanel = Label("TutBottomPanel", play, "Swipe up to jump, tap to dash").gameObject.AddComponent<UITweener>();
+		click.TutBottomPanel = Go("TutBottomPanel", play).AddComponent<UITweener>();
 		GameObject token = Go("MissionToken", play, false);
 		score.missionCompleteLabel = Label("MissionCompleteLabel", token);
 		score.missionTokenUItweener = click.missionTokenPanel = token.AddComponent<UITweener>();
@@ -109,6 +110,7 @@ public static class Scenes
 		click.gamePauseHud = playScript.gamePauseHud = Go("GamePauseHud", ui, false);
 		click.soundSpriteGamePause = Sprite("SoundSpritePause", click.gamePauseHud);
 		click.gamePauseHud.AddComponent<GamePauseHandleScript>();
+		Label("Paused", click.gamePauseHud, "PAUSED");
 
 		click.missionHud = Go("MissionHud", ui, false);
 		MissionHandleScript missions = click.missionHud.AddComponent<MissionHandleScript>();
@@ -117,8 +119,10 @@ public static class Scenes
 		missions.missionLabel = Label("MissionLabel", click.missionHud);
 
 		click.inAppPurchaseHud = Go("InAppPurchaseHud", ui, false);
+		Label("StoreText", click.inAppPurchaseHud, "Coin packs");
 		click.inAppPurchaseHud.AddComponent<InAppPurchaseScript>().mainmenuHud = click.mainMenuHid;
 		click.getCoinsHud = Go("GetCoinsHud", ui, false);
+		Label("GetCoinsText", click.getCoinsHud, "Get more coins");
 		click.powerUpsHud = Go("PowerUpsHud", ui, false);
 		PowerUpsManagementScr shop = click.powerUpsHud.AddComponent<PowerUpsManagementScr>();
 		shop.getCoinsHud = click.getCoinsHud;

@@ -7,7 +7,8 @@ public class StartTests : Scene
 	public void SplashResetsFlagsThenOpensTheMenu()
 	{
 		PlayerPrefs.SetInt("IsRestart", 1);
-		Do("wait 1");
+		Do("click SplashHud BringDashLabel", "wait 1");
+		Assert.True(Active("DashLabel"));
 		Assert.Equal("Splash", EngineHost.loadedScene);
 		Assert.Equal(0, PlayerPrefs.GetInt("IsRestart"));
 		Do("wait 1.1");
