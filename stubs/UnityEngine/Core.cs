@@ -374,11 +374,6 @@ namespace UnityEngine
 			invokes.Add((methodName, Time.time + time, repeatRate));
 		}
 
-		public void CancelInvoke()
-		{
-			invokes.Clear();
-		}
-
 		public static void print(object message)
 		{
 			Debug.Log(message);
@@ -408,7 +403,6 @@ namespace UnityEngine
 
 		public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public int childCount { get { return children.Count; } }
 
 		/// <summary>Setting the parent keeps the world position, as in Unity.</summary>
 		public Transform parent
@@ -435,8 +429,6 @@ namespace UnityEngine
 			return children.FirstOrDefault(c => c.gameObject.name == name);
 		}
 
-		public Transform Find(string name) { return FindChild(name); }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 }
