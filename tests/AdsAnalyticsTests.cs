@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -35,12 +34,7 @@ public class AdsAnalyticsTests : Scene
 		Assert.Equal("housead", banner.transform.parent.parent.parent.parent.name);
 		Texture first = banner.mainTexture;
 		Assert.NotEmpty(((Texture2D)first).data);
-		TextWriter was = Console.Out;
-		var console = new StringWriter();
-		Console.SetOut(console);
-		try { Do("click houseadnew OnClick", "wait 1"); }
-		finally { Console.SetOut(was); }
-		Assert.Contains("OpenURL https://ads.example/house-game", console.ToString());
+		Assert.Contains("OpenURL https://ads.example/house-game", Printed("click houseadnew OnClick", "wait 1"));
 		Do("wait 3.5");
 		Assert.Same(first, banner.mainTexture);
 		Do("wait 1");

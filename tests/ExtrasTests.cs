@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,21 +6,12 @@ using Object = UnityEngine.Object;
 
 public class ExtrasTests : Scene
 {
-	static string Console(Action action)
-	{
-		TextWriter old = System.Console.Out;
-		var writer = new StringWriter();
-		System.Console.SetOut(writer);
-		try { action(); } finally { System.Console.SetOut(old); }
-		return writer.ToString();
-	}
-
 	static Transform Child(string name) { return Go(name).transform.Cast<Transform>().SingleOrDefault(); }
 
 	[Fact]
 	public void InventoryEquipsOnStartAttachesModelsAndSlotsSwapWithTheHeldItem()
 	{
-		Assert.Contains("Can't resolve the item ID of 99", Console(() => Do("load Extras")));
+		Assert.Contains("Can't resolve the item ID of 99", Printed(() => Do("load Extras")));
 		Assert.Null(Get<EquipItems>("Character"));
 		InvEquipment equipment = Get<InvEquipment>("Character");
 		InvGameItem sword = equipment.GetItem(InvBaseItem.Slot.Weapon);
@@ -69,12 +59,12 @@ public class ExtrasTests : Scene
 
 		Application.isPlaying = false;
 		string logged;
-		try { logged = Console(() => SidDebug.Log("quiet")); } finally { Application.isPlaying = true; }
+		try { logged = Printed(() => SidDebug.Log("quiet")); } finally { Application.isPlaying = true; }
 		Do("wait 0.1");
 		Assert.Equal("quiet", logged.Trim());
 		Assert.Equal("line 25", GUILayout.drawn.Last());
 
-		string lines = Console(() => SidDebug.DrawBounds(new Bounds(new Vector3(0, 0, 3), new Vector3(2, 4, 6))));
+		string lines = Printed(() => SidDebug.DrawBounds(new Bounds(new Vector3(0, 0, 3), new Vector3(2, 4, 6))));
 		Assert.Equal(new[] { "DrawLine (-1.0, -2.0, 3.0) (1.0, -2.0, 3.0)", "DrawLine (-1.0, -2.0, 3.0) (-1.0, 2.0, 3.0)",
 			"DrawLine (1.0, -2.0, 3.0) (1.0, 2.0, 3.0)", "DrawLine (-1.0, 2.0, 3.0) (1.0, 2.0, 3.0)" },
 			lines.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));

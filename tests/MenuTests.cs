@@ -1,21 +1,8 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : Scene
 {
-	/// <summary>What the host's console gets while the actions run.</summary>
-	static string Console(params string[] actions)
-	{
-		TextWriter was = System.Console.Out;
-		var output = new StringWriter();
-		System.Console.SetOut(output);
-		try { Do(actions); }
-		finally { System.Console.SetOut(was); }
-		return output.ToString();
-	}
-
 	[Fact]
 	public void FirstLaunchGrantsCoinsOnceAndTheSoundPrefIsRestored()
 	{
@@ -40,17 +27,17 @@ public class MenuTests : Scene
 	public void BackQuitsAndEveryThirdPressAsksForARatingUntilRated()
 	{
 		ToMenu();
-		Assert.Contains("Quit", Console("key escape"));
-		Assert.Contains("Quit", Console("key escape"));
-		Assert.DoesNotContain("Quit", Console("key escape"));
+		Assert.Contains("Quit", Printed("key escape"));
+		Assert.Contains("Quit", Printed("key escape"));
+		Assert.DoesNotContain("Quit", Printed("key escape"));
 		Assert.True(Active("RateThisAppHud"));
-		Assert.DoesNotContain("Quit", Console("key escape"));
-		Assert.Contains("Quit", Console("click MainMenuHud LaterButtonClick"));
+		Assert.DoesNotContain("Quit", Printed("key escape"));
+		Assert.Contains("Quit", Printed("click MainMenuHud LaterButtonClick"));
 		Assert.Equal(4, PlayerPrefs.GetInt("RateAppDialog"));
 		Do("key escape");
 		Do("key escape");
 		Do("click MainMenuHud RateThisAppButtonClick", "key escape", "key escape");
-		Assert.Contains("Quit", Console("key escape"));
+		Assert.Contains("Quit", Printed("key escape"));
 		Assert.False(Active("RateThisAppHud"));
 	}
 
@@ -75,8 +62,8 @@ public class MenuTests : Scene
 		Assert.True(Active("GoogleGameServicesHud"));
 		Do("click ClickManager HomeBtnClickShop", "wait 0.1", "click ClickManager HighscoreBtnMainMenuClick");
 		Assert.True(Active("HighscoreHud"));
-		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.game", Console("click ClickManager RateThisBtnMainMenuClick"));
-		Assert.Contains("OpenURL https://play.google.com/store/apps/developer", Console("click ClickManager MoreGamesBtnMainMenuClick"));
+		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.game", Printed("click ClickManager RateThisBtnMainMenuClick"));
+		Assert.Contains("OpenURL https://play.google.com/store/apps/developer", Printed("click ClickManager MoreGamesBtnMainMenuClick"));
 	}
 
 	[Fact]
@@ -128,7 +115,7 @@ public class MenuTests : Scene
 	public void ShareButtonsHandTheTextToTheGamesShareClass()
 	{
 		ToMenu();
-		Assert.Contains("com.example.game.Share.whatAppSharing(", Console("click ClickManager shareButtonWhatsApp"));
-		Assert.Contains("com.example.game.Share.commomnSharing(", Console("click ClickManager shareButtonCommon"));
+		Assert.Contains("com.example.game.Share.whatAppSharing(", Printed("click ClickManager shareButtonWhatsApp"));
+		Assert.Contains("com.example.game.Share.commomnSharing(", Printed("click ClickManager shareButtonCommon"));
 	}
 }

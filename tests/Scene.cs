@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,19 @@ public abstract class Scene : IDisposable
 	public void Dispose() { Assert.Empty(Debug.exceptions); }
 
 	protected static void Do(params string[] actions) { foreach (string a in actions) Host.Do(a); }
+
+	/// <summary>What the host's console gets while the action runs.</summary>
+	protected static string Printed(Action action)
+	{
+		TextWriter was = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try { action(); }
+		finally { Console.SetOut(was); }
+		return output.ToString();
+	}
+
+	protected static string Printed(params string[] actions) { return Printed(() => Do(actions)); }
 
 	/// <summary>From the splash into the game scene's main menu.</summary>
 	protected static void ToMenu() { Do("wait 2.1"); }

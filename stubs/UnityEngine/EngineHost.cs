@@ -56,7 +56,7 @@ namespace UnityEngine
 				b.started = true;
 				b.Send("Start");
 			}
-			foreach (MonoBehaviour b in GameObject.Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+			foreach (MonoBehaviour b in Scripts())
 				for (int i = 0; i < b.invokes.Count; i++)
 				{
 					var inv = b.invokes[i];
@@ -100,9 +100,14 @@ namespace UnityEngine
 				if (b.live && !b.destroyed) b.Send(message, value);
 		}
 
+		static List<MonoBehaviour> Scripts()
+		{
+			return GameObject.Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		}
+
 		static List<MonoBehaviour> Live()
 		{
-			return GameObject.Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.live && !b.destroyed).ToList();
+			return Scripts().Where(b => b.live && !b.destroyed).ToList();
 		}
 	}
 }
