@@ -23,7 +23,7 @@ public static class Host
 		}
 		EngineHost.Reset(seed);
 		Debug.exceptions.Clear();
-		CharacterController.ground = true;
+		Scenes.tutorial = false;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		EngineHost.Load("Splash");
 	}
@@ -46,6 +46,7 @@ public static class Host
 			case "hit": Touch(arg, Target("Player"), "OnTriggerEnter"); break;
 			case "pass": Touch(arg, Target("PowerRange"), "OnTriggerExit"); break;
 			case "fall": CharacterController.ground = false; break;
+			case "tutorial": Scenes.tutorial = true; return;
 			case "type": Target("PlayerName").GetComponent<UILabel>().text = arg; break;
 			case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;
 			case "online": Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; break;
@@ -85,7 +86,7 @@ public static class Host
 		if (made != null) Object.Destroy(made);
 	}
 
-	/// <summary>The active screens with their labels, one a line.</summary>
+	/// <summary>The active screens with their labels, one a line; a tweened panel's only while played in.</summary>
 	public static string Show()
 	{
 		var lines = new List<string>();
@@ -93,7 +94,7 @@ public static class Host
 		foreach (Transform screen in ui.transform)
 			if (screen.gameObject.activeInHierarchy && screen.GetComponentsInChildren<UILabel>().Length > 0)
 				lines.Add("[" + screen.name + "] " + string.Join("  ", screen.GetComponentsInChildren<UILabel>()
-					.Where(l => l.text != "").Select(l => l.name + ": " + l.text)));
+					.Where(l => l.text != "" && (l.GetComponent<UITweener>() == null || l.GetComponent<UITweener>().direction == AnimationOrTween.Direction.Forward)).Select(l => l.name + ": " + l.text)));
 		lines.AddRange(GUILayout.drawn.Select(text => "[debug] " + text));
 		return string.Join(Environment.NewLine, lines);
 	}

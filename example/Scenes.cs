@@ -7,6 +7,9 @@ using WelbeVel.Analysis;
 
 public static class Scenes
 {
+	/// <summary>The game scene's MainScript.tutEnabled box, ticked by the host's "tutorial".</summary>
+	public static bool tutorial;
+
 	public static void Register()
 	{
 		EngineHost.scenes["Splash"] = Splash;
@@ -62,6 +65,7 @@ public static class Scenes
 	{
 		GameObject gameManager = Go("GameManager");
 		MainScript main = gameManager.AddComponent<MainScript>();
+		main.tutEnabled = tutorial;
 		ScoreManager score = gameManager.AddComponent<ScoreManager>();
 		gameManager.AddComponent<VirtualStore>();
 		gameManager.AddComponent<SwipeScript>();
@@ -99,7 +103,7 @@ public static class Scenes
 		click.progressBar.AddComponent<UISlider>();
 		click.tapPanel = Go("TapPanel", play, false);
 		click.tiltPanel = Go("TiltPanel", play, false);
-		click.TutBottomPanel = Go("TutBottomPanel", play).AddComponent<UITweener>();
+		click.TutBottomPanel = Label("TutBottomPanel", play, "Swipe up to jump, tap to dash").gameObject.AddComponent<UITweener>();
 		GameObject token = Go("MissionToken", play, false);
 		score.missionCompleteLabel = Label("MissionCompleteLabel", token);
 		score.missionTokenUItweener = click.missionTokenPanel = token.AddComponent<UITweener>();

@@ -77,6 +77,8 @@ public class EndTests : Scene
 		Assert.Equal(best, PlayerPrefs.GetInt("HighScoreNew"));
 		Assert.Equal(0, PlayerPrefs.GetInt("DeathCounter"));
 		Assert.Equal(1, Get<AdsHandler>("Ads").loads);
+		Do("click ClickManager RestartBtnClick", "wait 3");
+		Assert.Equal(GameState.GameRunning, Main.gameState);
 	}
 
 	[Fact]

@@ -186,19 +186,20 @@ public class RunTests : Scene
 	[Fact]
 	public void TutorialPiecesPlaceTriggersAndThePanelPlaysBack()
 	{
+		Do("tutorial");
 		Play();
-		Main.tutEnabled = true;
+		Assert.Equal(2, Out("TutCollider").Length);
+		Assert.True(Get<PoolingScript>("GameManager").obstaclePool[9].activeSelf);
 		for (int i = 0; i < 4; i++) Do("pass EnvDestroyPoint", "wait 0.6");
 		Assert.Equal(13, Main.noOfPlatformsCreated);
-		Assert.Equal(2, Out("TutCollider").Length);
+		Assert.Equal(4, Out("TutCollider").Length);
 		Assert.False(Pieces().Last().GetComponent<Renderer>().enabled);
 		Do("hit TutCollider");
-		Assert.Equal(AnimationOrTween.Direction.Forward, Get<UITweener>("TutBottomPanel").direction);
+		Assert.Contains("TutBottomPanel: Swipe up", Host.Show());
 		Do("wait 1.6");
-		Assert.Equal(AnimationOrTween.Direction.Reverse, Get<UITweener>("TutBottomPanel").direction);
+		Assert.DoesNotContain("TutBottomPanel", Host.Show());
 		for (int i = 0; i < 4; i++) Do("pass EnvDestroyPoint", "wait 0.6");
 		Assert.Equal(2, Track.platformIdx);
-		Main.tutEnabled = false;
 		Track.platformIdx = 4;
 		Do("pass EnvDestroyPoint", "pass EnvDestroyPoint", "wait 0.6");
 		Assert.False(Active("SideCollider"));

@@ -26,9 +26,10 @@ namespace UnityEngine
 			pendingScene = null;
 		}
 
-		/// <summary>Replaces the scene's objects, keeping those marked DontDestroyOnLoad.</summary>
+		/// <summary>Replaces the scene's objects, keeping those marked DontDestroyOnLoad; the ground is back.</summary>
 		public static void Load(string scene)
 		{
+			CharacterController.ground = true;
 			foreach (GameObject g in GameObject.all.ToList())
 				if (g.transform.parent == null && !g.kept) Object.Destroy(g);
 			loadedScene = scene;
