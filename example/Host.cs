@@ -11,10 +11,12 @@ using Object = UnityEngine.Object;
 public static class Host
 {
 	static LoopbackServer server;
+	static string prefsFile;
 
-	/// <summary>A fresh start from the splash scene, with cleared PlayerPrefs.</summary>
-	public static void Start(int seed = 1)
+	/// <summary>A start from the splash scene, with the PlayerPrefs of the file, if one is given, else cleared.</summary>
+	public static void Start(int seed = 1, string prefsFile = null)
 	{
+		Host.prefsFile = prefsFile;
 		if (server == null)
 		{
 			server = LoopbackServer.Start();
@@ -24,6 +26,7 @@ public static class Host
 		EngineHost.Reset(seed);
 		Debug.exceptions.Clear();
 		Scenes.tutorial = false;
+		if (prefsFile != null) PlayerPrefs.Load(prefsFile);
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		EngineHost.Load("Splash");
 	}
@@ -99,8 +102,10 @@ public static class Host
 		return string.Join(Environment.NewLine, lines);
 	}
 
+	/// <summary>Stops the servers and keeps the PlayerPrefs in the start's file, as the device does.</summary>
 	public static void Stop()
 	{
+		if (prefsFile != null) PlayerPrefs.Save(prefsFile);
 		server?.Dispose();
 	}
 }

@@ -80,7 +80,6 @@ public static class Scenes
 
 		// The screens.
 		ClickManager click = Go("ClickManager", ui).AddComponent<ClickManager>();
-		click.audioSource = click.gameObject.AddComponent<AudioSource>();
 		main.clickManager = score.clickManager = click;
 		click.mainMenuHid = Go("MainMenuHud", ui, false);
 		click.soundSpriteMainMenu = Sprite("SoundSprite", click.mainMenuHid);
@@ -210,7 +209,7 @@ public static class Scenes
 		CameraFollow follow = Go("CameraGo", null, new Vector3(0, 12, -25)).AddComponent<CameraFollow>();
 		follow.target = player.transform;
 		AudioManager audio = Go("AudioManager", follow.gameObject).AddComponent<AudioManager>();
-		audio.gameObject.AddComponent<AudioSource>();
+		click.audioSource = audio.gameObject.AddComponent<AudioSource>();
 		audio.dashSound = new AudioClip { name = "dash" };
 		audio.powerUpSound = new AudioClip { name = "powerup" };
 		audio.coinGrabSound = new AudioClip { name = "coin" };

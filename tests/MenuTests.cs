@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,17 +9,17 @@ public class MenuTests : Scene
 	{
 		ToMenu();
 		Assert.Equal(1000, PlayerPrefs.GetInt("Coins"));
-		Assert.False(Get<AudioSource>("ClickManager").mute);
+		Assert.False(Get<AudioSource>("AudioManager").mute);
 		Assert.Equal("SOUND", Get<UISprite>("SoundSprite").spriteName);
 		PlayerPrefs.SetInt("Coins", 10);
 		PlayerPrefs.SetInt("Sound", 1);
 		Do("click ClickManager HomeBtnClickShop", "wait 0.1");
 		Assert.Equal(10, PlayerPrefs.GetInt("Coins"));
-		Assert.True(Get<AudioSource>("ClickManager").mute);
+		Assert.True(Get<AudioSource>("AudioManager").mute);
 		Assert.Equal("MUTE", Get<UISprite>("SoundSprite").spriteName);
 		Assert.Equal("MUTE_PAUSE", Get<ClickManager>("ClickManager").soundSpriteGamePause.spriteName);
 		Do("click ClickManager SoundBtnClick");
-		Assert.False(Get<AudioSource>("ClickManager").mute);
+		Assert.False(Get<AudioSource>("AudioManager").mute);
 		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
 		Assert.Equal("SOUND_PAUSE", Get<ClickManager>("ClickManager").soundSpriteGamePause.spriteName);
 	}
@@ -64,6 +65,10 @@ public class MenuTests : Scene
 		Assert.True(Active("HighscoreHud"));
 		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.game", Printed("click ClickManager RateThisBtnMainMenuClick"));
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer", Printed("click ClickManager MoreGamesBtnMainMenuClick"));
+		Do("click ClickManager SoundBtnClick", "click ClickManager PlayBtnMainMenuClick", "wait 0.5", "tap", "hit Coins");
+		Assert.Empty(Get<AudioSource>("AudioManager").played);
+		Do("click ClickManager SoundBtnClick", "hit Coins");
+		Assert.Equal("coin", Get<AudioSource>("AudioManager").played.Single().name);
 	}
 
 	[Fact]

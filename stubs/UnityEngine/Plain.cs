@@ -44,11 +44,12 @@ namespace UnityEngine
 	public class AnimationClip : Object { }
 	public class AudioClip : Object { }
 
+	/// <summary>Keeps the clips it played; plays nothing while muted.</summary>
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
 		public readonly List<AudioClip> played = new List<AudioClip>();
-		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
+		public void PlayOneShot(AudioClip clip) { if (!mute) played.Add(clip); }
 	}
 
 	public struct Particle

@@ -1,7 +1,8 @@
-// Stand-in for Unity's services: Time, PlayerPrefs (in memory), Input and Application (both set by
-// the host), Random (seedable), Debug (to the console), Screen, and WWW over real HTTP.
+// Stand-in for Unity's services: Time, PlayerPrefs (in memory, kept by the host in a plain file),
+// Input and Application (both set by the host), Random (seedable), Debug (to the console), Screen, and WWW over real HTTP.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
@@ -24,6 +25,19 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { return prefs.TryGetValue(key, out object v) ? (string)v : defaultValue; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static void DeleteAll() { prefs.Clear(); }
+
+		/// <summary>Host side: reads the prefs that Save wrote, one "key, int or string, value" a line, tab-separated.</summary>
+		public static void Load(string path)
+		{
+			if (!File.Exists(path)) return;
+			foreach (string[] f in File.ReadAllLines(path).Select(line => line.Split('\t', 3)))
+				prefs[f[0]] = f[1] == "int" ? int.Parse(f[2]) : (object)f[2];
+		}
+
+		public static void Save(string path)
+		{
+			File.WriteAllLines(path, prefs.Select(p => p.Key + "\t" + (p.Value is int ? "int" : "string") + "\t" + p.Value));
+		}
 	}
 
 	public enum KeyCode { Escape = 27 }
