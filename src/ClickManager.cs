@@ -37,7 +37,7 @@ public class ClickManager : MonoBehaviour {
 	private ScoreManager scoreManager = null;
 	private VirtualStore virtualStore = null;
 	
-	private string shareCommon = string.Empty;
+	private string shareCommon = "Play Unicorn Dash: https://play.google.com/store/apps/details?id=com.example.game";
 	
 	void Awake(){
 		// Needs an object named "GameManager" that carries MainScript, ScoreManager and
@@ -347,7 +347,9 @@ public class ClickManager : MonoBehaviour {
 		int coins = scoreManager.GetFinalCoins();	
 		int distance = scoreManager.GetFinalMissionNum();
 				
-		virtualStore.AddCoinsAndMission(coins,distance);
+		// The game-over screen has already credited a finished run.
+		if(mainScript.gameState != GameState.GameOver)
+			virtualStore.AddCoinsAndMission(coins,distance);
 		
 		Application.LoadLevel("UnicornGame");
 	}//end of restart btn clicked
@@ -380,7 +382,9 @@ public class ClickManager : MonoBehaviour {
 		int coins = scoreManager.GetFinalCoins();			
 		int distance = scoreManager.GetFinalMissionNum();
 				
-		virtualStore.AddCoinsAndMission(coins,distance);
+		// The game-over screen has already credited a finished run.
+		if(mainScript.gameState != GameState.GameOver)
+			virtualStore.AddCoinsAndMission(coins,distance);
 		
 		// Counting home clicks after game over
 		if(mainScript.gameState == GameState.GameOver)

@@ -7,8 +7,8 @@ public class HouseAdEnabler : MonoBehaviour
 	private Button _button;
 
 	/// <summary>
-	/// Fetches the components first, because Enable may be called before Awake has run on an object
-	/// that has never been active.
+	/// Fetches the components first, because Enable and Disable may be called before Awake has run
+	/// on an object that has never been active.
 	/// </summary>
 	public void Enable()
 	{
@@ -17,6 +17,7 @@ public class HouseAdEnabler : MonoBehaviour
 	}
 	public void Disable()
 	{
+		Instantiation();
 		ChangeState(false);
 	}
 	private void Awake()

@@ -470,10 +470,12 @@ public class MovementScript : MonoBehaviour
 				mainScript.playerState = PlayerState.Boost;
 				mainScript.generateNextPowerUp = false;
 				//Double the score multiplier
-				scoreManager.scoreMultiplier = 2;
+				scoreManager.scoreMultiplier *= 2;
 				gravity = 100;
 				Invoke("ResetPlayerState", boostTime);
-				//Move the player to a boost state
+				//Move the player to a boost state; a running dash has already saved the speed
+				if (!dashFbx.active)
+					speedBeforeBoost = speed;
 				speed = 110;
 				jumpSpeed = 40;
 				collider.transform.parent.gameObject.SetActiveRecursively(false);
@@ -584,8 +586,10 @@ public class MovementScript : MonoBehaviour
 		// moment is undone.
 		if (mainScript.playerState == PlayerState.Boost)
 		{
-			// speedBeforeBoost is written only by the dash code, not by the Boost pickup.
+			// speedBeforeBoost holds the speed from before the pickup, or from before a dash that
+			// was running then.
 			speed = speedBeforeBoost;
+			scoreManager.scoreMultiplier /= 2;
 			dashFbx.SetActiveRecursively(false);
 			// These fixed values replace whatever jumpSpeed and gravity were before the boost,
 			// including gravity raised by the timed speed steps.

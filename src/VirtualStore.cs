@@ -40,8 +40,8 @@ public class VirtualStore : MonoBehaviour
 	
 	public void SetMagnetLevel()
 	{
-		// Levels stop at 7, one past the last level that checkLevel and GetRequiredCoins price.
-		if(PlayerPrefs.GetInt("MagnetLevel") < 7)
+		// Levels stop at 6, the last level that checkLevel prices.
+		if(PlayerPrefs.GetInt("MagnetLevel") < 6)
 		{
 			int level = PlayerPrefs.GetInt("MagnetLevel") + 1;
             PlayerPrefs.SetInt("MagnetLevel", level);
@@ -50,7 +50,7 @@ public class VirtualStore : MonoBehaviour
 	
 	public void SetShieldLevel()
 	{
-		if(PlayerPrefs.GetInt("ShieldLevel") < 7)
+		if(PlayerPrefs.GetInt("ShieldLevel") < 6)
         {
             int level = PlayerPrefs.GetInt("ShieldLevel") + 1;
             PlayerPrefs.SetInt("ShieldLevel", level);
@@ -59,7 +59,7 @@ public class VirtualStore : MonoBehaviour
 	
 	public void SetMultiplierLevel()
 	{
-		if(PlayerPrefs.GetInt("MultiplierLevel") < 7)
+		if(PlayerPrefs.GetInt("MultiplierLevel") < 6)
         {
             int level = PlayerPrefs.GetInt("MultiplierLevel") + 1;
             PlayerPrefs.SetInt("MultiplierLevel", level);
@@ -68,7 +68,7 @@ public class VirtualStore : MonoBehaviour
 	
 	public void SetBoostLevel()
 	{
-		if(PlayerPrefs.GetInt("BoostLevel") < 7)
+		if(PlayerPrefs.GetInt("BoostLevel") < 6)
         {
             int level = PlayerPrefs.GetInt("BoostLevel") + 1;
             PlayerPrefs.SetInt("BoostLevel", level);
@@ -137,9 +137,8 @@ public class VirtualStore : MonoBehaviour
 	public bool PurchaseMagnet()
 	{
 		int reqCoins = GetRequiredCoins(PlayerPrefs.GetInt("MagnetLevel"));
-        // At level 7 the price is 0, so this passes and returns true, while the Set call leaves
-        // the level unchanged.
-        if (reqCoins <= PlayerPrefs.GetInt("Coins"))
+        // At level 6, the top, nothing is bought and no coins are taken.
+        if (PlayerPrefs.GetInt("MagnetLevel") < 6 && reqCoins <= PlayerPrefs.GetInt("Coins"))
         {
 			// Coins are taken before the level goes up, and the price is read at the current
 			// level.
@@ -158,7 +157,7 @@ public class VirtualStore : MonoBehaviour
 	public bool PurchaseSheild()
 	{
 		int reqCoins = GetRequiredCoins(PlayerPrefs.GetInt("ShieldLevel"));
-        if (reqCoins <= PlayerPrefs.GetInt("Coins"))
+        if (PlayerPrefs.GetInt("ShieldLevel") < 6 && reqCoins <= PlayerPrefs.GetInt("Coins"))
         {
 			int tempCoins = PlayerPrefs.GetInt("Coins") - reqCoins; //deduct the req coins from total coins
 			PlayerPrefs.SetInt("Coins", tempCoins);
@@ -175,7 +174,7 @@ public class VirtualStore : MonoBehaviour
 	public bool PurchaseBoost()
 	{
 		int reqCoins = GetRequiredCoins(PlayerPrefs.GetInt("BoostLevel"));
-        if (reqCoins <= PlayerPrefs.GetInt("Coins"))
+        if (PlayerPrefs.GetInt("BoostLevel") < 6 && reqCoins <= PlayerPrefs.GetInt("Coins"))
         {
 			int tempCoins = PlayerPrefs.GetInt("Coins") - reqCoins; //deduct the req coins from total coins
 			PlayerPrefs.SetInt("Coins", tempCoins);
@@ -192,7 +191,7 @@ public class VirtualStore : MonoBehaviour
 	public bool PurchaseMultiplier()
 	{
 		int reqCoins = GetRequiredCoins(PlayerPrefs.GetInt("MultiplierLevel"));
-        if (reqCoins <= PlayerPrefs.GetInt("Coins"))
+        if (PlayerPrefs.GetInt("MultiplierLevel") < 6 && reqCoins <= PlayerPrefs.GetInt("Coins"))
         {
 			int tempCoins = PlayerPrefs.GetInt("Coins") - reqCoins; //deduct the req coins from total coins
 			PlayerPrefs.SetInt("Coins", tempCoins);

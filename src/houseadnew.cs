@@ -39,8 +39,10 @@ print(" loadhttp://ads.example/md.request.php?s="+bannerid+"&o=YOUR_CLIENT_ID&rt
 WWW www=new WWW("http://ads.example/md.request.php?s="+bannerid+"&o=YOUR_CLIENT_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 yield return www;
 string[] arr=www.text.Split(new string[] {"-vg-"},System.StringSplitOptions.None);
+if(arr.Length < 3) yield break;
 bannerurl=arr[1].ToString();
 www=new WWW(arr[2].ToString() );
+Texture2D oldimg=bannerimg;
 	bannerimg=new Texture2D(300,250,TextureFormat.DXT1,false);
 yield return www;
 www.LoadImageIntoTexture(bannerimg);
@@ -53,6 +55,7 @@ Vector3 scale = new Vector3((float)(Screen.width/800), (float)(Screen.height/600
 loadedinfo=true;
 print("loadbanner");
 this.gameObject.GetComponent<UITexture>().mainTexture=bannerimg;
+if(oldimg != null) Destroy(oldimg);
 }
 private IEnumerator makeclick()
 {

@@ -108,6 +108,13 @@ public class AdsAnalyticsTests : Scene
 		Assert.True(image.enabled && button.interactable);
 		Do("press HouseAdButton");
 		Assert.Single(Analytics.gua.hits);
+
+		GameObject hidden = new GameObject("HiddenAd");
+		hidden.SetActive(false);
+		Image hiddenImage = hidden.AddComponent<Image>();
+		hidden.AddComponent<Button>();
+		hidden.AddComponent<HouseAdEnabler>().Disable();
+		Assert.False(hiddenImage.enabled);
 	}
 
 	[Fact]

@@ -71,6 +71,7 @@ public class EndTests : Scene
 		Assert.Equal(1, PlayerPrefs.GetInt("DeathCounter"));
 
 		Do("click ClickManager RestartBtnClick", "wait 0.1", "fall", "wait 0.5");
+		Assert.Equal(1002, PlayerPrefs.GetInt("Coins"));
 		Assert.False(Active("GameOverHud"));
 		Do("wait 1");
 		Assert.True(Active("GameOverHud"));
@@ -111,8 +112,9 @@ public class EndTests : Scene
 		Assert.Equal(1001, PlayerPrefs.GetInt("Coins"));
 		Assert.True(Active("GamePlayHud"));
 		Assert.Equal(GameState.GameRunning, Main.gameState);
-		Do("hit obstacle", "wait 2", "click ClickManager HomeBtnClick", "wait 0.1");
+		Do("hit Coins", "hit obstacle", "wait 2", "click ClickManager HomeBtnClick", "wait 0.1");
 		Assert.True(Active("MainMenuHud"));
+		Assert.Equal(1002, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal(GameState.GameReady, Main.gameState);
 		Assert.Equal(1, PlayerPrefs.GetInt("HomeBtmClickCount"));
 		Do("click ClickManager ShopBtnMainMenuClick", "click ClickManager HomeBtnClickShop", "wait 0.1");

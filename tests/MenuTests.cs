@@ -95,6 +95,10 @@ public class MenuTests : Scene
 		Assert.Equal("500", Label("MagnetPrice"));
 		Assert.Equal(0, PlayerPrefs.GetInt("MagnetLevel"));
 		Assert.Equal(100, PlayerPrefs.GetInt("Coins"));
+		PlayerPrefs.SetInt("Coins", 20000);
+		Do("click PowerUpsHud BoostUpgradebtnClick");
+		Assert.Equal(6, PlayerPrefs.GetInt("BoostLevel"));
+		Assert.Equal(20000, PlayerPrefs.GetInt("Coins"));
 		Do("click ClickManager getcoinsClick", "click ClickManager PowerupsBtnClick");
 		Get<ClickManager>("ClickManager").getCoinsHud.SetActive(true);
 		Do("key escape");
@@ -120,7 +124,7 @@ public class MenuTests : Scene
 	public void ShareButtonsHandTheTextToTheGamesShareClass()
 	{
 		ToMenu();
-		Assert.Contains("com.example.game.Share.whatAppSharing(", Printed("click ClickManager shareButtonWhatsApp"));
-		Assert.Contains("com.example.game.Share.commomnSharing(", Printed("click ClickManager shareButtonCommon"));
+		Assert.Contains("com.example.game.Share.whatAppSharing(Play Unicorn Dash: https://play.google.com/store/apps/details?id=com.example.game)", Printed("click ClickManager shareButtonWhatsApp"));
+		Assert.Contains("com.example.game.Share.commomnSharing(Play Unicorn Dash: https://play.google.com/store/apps/details?id=com.example.game)", Printed("click ClickManager shareButtonCommon"));
 	}
 }

@@ -112,6 +112,10 @@ public class RunTests : Scene
 		Assert.True(Active("Dash_FBX"));
 		Do("wait 7");
 		Assert.False(Active("Dash_FBX"));
+		Assert.Equal(1, Score.scoreMultiplier);
+		float z = Runner.position.z;
+		Do("wait 0.5");
+		Assert.True(Runner.position.z - z > 20);
 		Assert.True(Main.generateNextPowerUp);
 		Do("hit obstacle", "wait 3", "hit Fire");
 		Assert.Equal(GameState.GameOver, Main.gameState);

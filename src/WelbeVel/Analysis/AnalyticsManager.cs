@@ -26,13 +26,12 @@ namespace WelbeVel.Analysis
         #endregion
         #region MonoBehaviour Functions
         /// <summary>
-        /// The first manager to wake sets Instance; a later one leaves the existing Instance in
-        /// place.
+        /// The first manager to wake sets Instance; a later one, while that one lives, is destroyed.
         /// </summary>
         void Awake()
         {
             // to avoid duplication of the AnalysisManager itself
-            if(_instantiated)
+            if(_instance != null)
                 Destroy(this);
             // singleton
             if(_instance == null)

@@ -17,13 +17,13 @@ namespace WelbeVel.Analysis
         #region IAnalytics
         public void SendEventToAnalytics(string category, string action)
         {
-            SendEventToAnalytics(category, action, null, -1);
+            Analytics.gua.sendEventHit(category, action, null, -1);
             DebugEvents(category, action, string.Empty);
         }
 
         public void SendEventToAnalytics(string category, string action, string eventLabel)
         {
-            SendEventToAnalytics(category, action, eventLabel, -1);
+            Analytics.gua.sendEventHit(category, action, eventLabel, -1);
             DebugEvents(category, action, eventLabel);
         }
 
