@@ -9,7 +9,6 @@ namespace WelbeVel.Analysis
         /// has no effect on logging.
         /// </summary>
         public bool DEBUG = false;
-        bool _instantiated = false;
         IAnalytics _analytics;
         #region Properties
         static AnalyticsManager _instance = null;
@@ -37,7 +36,6 @@ namespace WelbeVel.Analysis
             if(_instance == null)
             {
                 _instance = this;
-                _instantiated = true;
             }
             Debug.Log(_instance);
         }

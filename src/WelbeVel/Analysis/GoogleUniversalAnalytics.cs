@@ -17,14 +17,12 @@ namespace WelbeVel.Analysis
         #region IAnalytics
         public void SendEventToAnalytics(string category, string action)
         {
-            Analytics.gua.sendEventHit(category, action, null, -1);
-            DebugEvents(category, action, string.Empty);
+            SendEventToAnalytics(category, action, null, -1);
         }
 
         public void SendEventToAnalytics(string category, string action, string eventLabel)
         {
-            Analytics.gua.sendEventHit(category, action, eventLabel, -1);
-            DebugEvents(category, action, eventLabel);
+            SendEventToAnalytics(category, action, eventLabel, -1);
         }
 
         public void SendEventToAnalytics(string category, string action, string eventLabel, int eventValue)
