@@ -205,13 +205,11 @@ public class ClickManager : MonoBehaviour {
 	}//end of Showpowerup bar function
 	
 	//--------------Call by coroutine for powerup power
-	IEnumerator StartTime(float _time, GameObject ProgressBar)
+	IEnumerator StartTime(float time, GameObject ProgressBar)
 	{
 		ProgressBar.GetComponent<UISlider>().sliderValue = 1f;
 		int i = 0;
-		float time = _time;
 
-		float timeElapsed = 0;		
 		//Time of each tick
 		float t = 1.0f / (10.0f * time);
 		// Each tick removes an equal share so the bar empties over the whole duration. For 5
@@ -224,9 +222,6 @@ public class ClickManager : MonoBehaviour {
 			// WaitForSeconds follows Time.timeScale, so the bar freezes while the game is paused
 			// at timeScale 0.
 			yield return new WaitForSeconds(0.1f);
-
-			timeElapsed += 0.1f;			
-			string decString = timeElapsed.ToString("0.0");
 
 			i++;			
 		}//end of while loop
@@ -279,12 +274,12 @@ public class ClickManager : MonoBehaviour {
 		// The earned coins and mission number are passed to the store when the game-over screen
 		// opens.
 		int coins = scoreManager.GetFinalCoins();	
-		int distance = scoreManager.GetFinalMissionNum();
+		int missionNum = scoreManager.GetFinalMissionNum();
 		               							
 		coinsGameoverLabel.text = coins.ToString();
 		scoreGameoverLabel.text = scoreManager.GetFinalScores().ToString();
 		
-		virtualStore.AddCoinsAndMission(coins,distance);
+		virtualStore.AddCoinsAndMission(coins,missionNum);
 	}
 	
 	// for sending the result to the flurry 
@@ -345,11 +340,11 @@ public class ClickManager : MonoBehaviour {
 		PlayerPrefs.SetInt("IsRestart",1);
 		
 		int coins = scoreManager.GetFinalCoins();	
-		int distance = scoreManager.GetFinalMissionNum();
+		int missionNum = scoreManager.GetFinalMissionNum();
 				
 		// The game-over screen has already credited a finished run.
 		if(mainScript.gameState != GameState.GameOver)
-			virtualStore.AddCoinsAndMission(coins,distance);
+			virtualStore.AddCoinsAndMission(coins,missionNum);
 		
 		Application.LoadLevel("UnicornGame");
 	}//end of restart btn clicked
@@ -380,11 +375,11 @@ public class ClickManager : MonoBehaviour {
 		PlayerPrefs.SetInt("IsRestart",0);
 		
 		int coins = scoreManager.GetFinalCoins();			
-		int distance = scoreManager.GetFinalMissionNum();
+		int missionNum = scoreManager.GetFinalMissionNum();
 				
 		// The game-over screen has already credited a finished run.
 		if(mainScript.gameState != GameState.GameOver)
-			virtualStore.AddCoinsAndMission(coins,distance);
+			virtualStore.AddCoinsAndMission(coins,missionNum);
 		
 		// Counting home clicks after game over
 		if(mainScript.gameState == GameState.GameOver)
