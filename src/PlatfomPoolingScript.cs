@@ -49,7 +49,7 @@ public class PlatfomPoolingScript : MonoBehaviour
 	{
 		if(lastPlatform==null)
 		{
-			lastPlatform = GetInActivatedObjectForBroken(Track1[platformIdx]);
+			lastPlatform = GetInActivatedObject(Track1[platformIdx]);
 			lastPlatform.transform.position = new Vector3(0,0,-5);
 			
 			lastPlatform.SetActiveRecursively(true);
@@ -65,12 +65,12 @@ public class PlatfomPoolingScript : MonoBehaviour
 			// piece is laid after them.
 			if(platformIdx == 0 || platformIdx == 4 || platformIdx == 7 || platformIdx == 6)
 			{			
-				((Transform)lastPlatform.transform.FindChild("BoostJumpCollider")).gameObject.SetActiveRecursively(false);	
+				lastPlatform.transform.FindChild("BoostJumpCollider").gameObject.SetActiveRecursively(false);	
 			}
 			
 			// The new piece is taken from the pool of the type chosen on the previous call, so
 			// platformIdx always names the piece laid next.
-			lastPlatform = GetInActivatedObjectForBroken(Track1[platformIdx]);
+			lastPlatform = GetInActivatedObject(Track1[platformIdx]);
 			
 			// The offset set on the previous call leaves a gap after the EndPoint. For example, an
 			// offset of 80 puts the next piece 80 units further along z.
@@ -188,7 +188,7 @@ public class PlatfomPoolingScript : MonoBehaviour
 	/// <summary>
 	/// Takes the first inactive entry. If every entry is active, entry 0 is reused.
 	/// </summary>
-	GameObject GetInActivatedObjectForBroken(GameObject[] poolArray)
+	GameObject GetInActivatedObject(GameObject[] poolArray)
 	{
 		int index = 0;
 		for(int i = 0 ; i < poolArray.Length; i++)

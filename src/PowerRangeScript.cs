@@ -3,7 +3,6 @@ using System.Collections;
 
 public class PowerRangeScript : MonoBehaviour 
 {
-	private PlatfomPoolingScript createScript;
 	private MainScript mainScript;
 	GameObject gameManager;
 	private	PlatfomPoolingScript platfomPoolingScript; 
@@ -11,7 +10,7 @@ public class PowerRangeScript : MonoBehaviour
 	void Start ()
 	{
 		gameManager = GameObject.Find("GameManager");
-		createScript = gameManager.GetComponent<PlatfomPoolingScript>();
+		platfomPoolingScript = gameManager.GetComponent<PlatfomPoolingScript>();
 		mainScript = gameManager.GetComponent<MainScript>();	
 	}
 	
@@ -28,7 +27,7 @@ public class PowerRangeScript : MonoBehaviour
 			{
 				// Each segment passed lays exactly one new segment ahead, which keeps the track
 				// length constant.
-				createScript.CreatePltforms();
+				platfomPoolingScript.CreatePltforms();
 				// The destroy is delayed by half a second, so the segment is still there briefly
 				// after the player leaves it.
 				StartCoroutine(DestroyObjects(col.transform.parent.gameObject));

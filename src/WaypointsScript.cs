@@ -16,7 +16,7 @@ public class WaypointsScript : MonoBehaviour
     PoolingScript poolingScript;
     MainScript mainScript;
     ScoreManager scoreManager;
-    PlatfomPoolingScript createScript;
+    PlatfomPoolingScript platfomPoolingScript;
     GameObject gameManager;
     int count;
     Vector3 coinDistance;
@@ -25,7 +25,7 @@ public class WaypointsScript : MonoBehaviour
     {
         gameManager = GameObject.Find("GameManager");
         poolingScript = gameManager.GetComponent<PoolingScript>();
-        createScript = gameManager.GetComponent<PlatfomPoolingScript>();
+        platfomPoolingScript = gameManager.GetComponent<PlatfomPoolingScript>();
         mainScript = gameManager.GetComponent<MainScript>();
         scoreManager = gameManager.GetComponent<ScoreManager>();
     }
@@ -59,65 +59,65 @@ public class WaypointsScript : MonoBehaviour
         {
             if (platformCount == 4)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -65));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -65));
                 poolingScript.obstaclePool[9].transform.position = spawnPoint.position + new Vector3(0, 0, 45);
                 poolingScript.obstaclePool[9].SetActiveRecursively(true);
             }
             else if (platformCount == 7)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -45));                
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -45));                
                 poolingScript.obstaclePool[2].transform.position = spawnPoint.position + new Vector3(0, 0, 45);
                 poolingScript.obstaclePool[2].SetActiveRecursively(true);
             }
             else if (platformCount == 10)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -45));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -45));
                 poolingScript.obstaclePool[3].transform.position = spawnPoint.position + new Vector3(0, 0, 45);
                 poolingScript.obstaclePool[3].SetActiveRecursively(true);
             }
             else if (platformCount == 13)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -45));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -45));
                 poolingScript.obstaclePool[4].transform.position = spawnPoint.position + new Vector3(0, 0, 45);
                 poolingScript.obstaclePool[4].SetActiveRecursively(true);
             }
             else if (platformCount == 17)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -35));
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, 105));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -35));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, 105));
                 // Here the next piece's index and offset are set instead of placing an obstacle.
-                createScript.platformIdx = 2;
-                createScript.SetOffset(new Vector3(0, 0, 60));
+                platfomPoolingScript.platformIdx = 2;
+                platfomPoolingScript.SetOffset(new Vector3(0, 0, 60));
             }
             else if (platformCount == 20)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -65));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -65));
                 poolingScript.obstaclePool[0].transform.position = spawnPoint.position + new Vector3(0, 0, 45);
                 poolingScript.obstaclePool[0].SetActiveRecursively(true);
             }
             else if (platformCount == 24)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -65));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -65));
                 poolingScript.obstaclePool[1].transform.position = spawnPoint.position + new Vector3(0, 0, 45);
                 poolingScript.obstaclePool[1].SetActiveRecursively(true);
             }
             else if (platformCount == 28)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -35));
-                createScript.platformIdx = 5;
-                createScript.SetOffset(new Vector3(0, 0, 0));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -35));
+                platfomPoolingScript.platformIdx = 5;
+                platfomPoolingScript.SetOffset(new Vector3(0, 0, 0));
             }
             else if (platformCount == 32)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, 0));
-                createScript.platformIdx = 8;
-                createScript.SetOffset(new Vector3(0, 0, 0));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, 0));
+                platfomPoolingScript.platformIdx = 8;
+                platfomPoolingScript.SetOffset(new Vector3(0, 0, 0));
             }
             else if (platformCount == 37)
             {
-                createScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -30));
-                createScript.platformIdx = 4;
-                createScript.SetOffset(new Vector3(0, 0, 0));
+                platfomPoolingScript.InstantiateTutCollider(spawnPoint.position + new Vector3(0, 0, -30));
+                platfomPoolingScript.platformIdx = 4;
+                platfomPoolingScript.SetOffset(new Vector3(0, 0, 0));
             }
             // Every tutorial-mode piece has its renderer turned off, whether or not it matched a
             // step.
