@@ -53,14 +53,12 @@ public class GlobalHighScoreDataScript : MonoBehaviour
 	}
 
 	public IEnumerator PostGlobalScoreData(string uid, int score) {
-			string _uuid = UUID;
-			int _score = score;
 			string _username = PlayerPrefs.GetString("username");
 	
 			// Post data to the specified URL
 			WWWForm form = new WWWForm();
-			form.AddField("uid", _uuid);
-			form.AddField("score", _score);
+			form.AddField("uid", UUID);
+			form.AddField("score", score);
 			form.AddField("name", _username);
 			yield return new WaitForSeconds(0.2f);
 			WWW www = new WWW(PostScoreUrl, form);
@@ -164,8 +162,8 @@ public class GlobalHighScoreDataScript : MonoBehaviour
 				if(names[i] != null){
 					// Names of 14 or more characters are cut to 14 and followed by "..", so
 					// "ABCDEFGHIJKLMNOP" shows as "ABCDEFGHIJKLMN..".
-					if(names[i].ToString().Length >= 14){
-						nameLabels[i].text = names[i].ToString().Substring(0, 14)+"..";		
+					if(names[i].Length >= 14){
+						nameLabels[i].text = names[i].Substring(0, 14)+"..";		
 					}
 					else{
 						if(i == currentuserIndex)
@@ -279,8 +277,8 @@ public class GlobalHighScoreDataScript : MonoBehaviour
 			
 			for (int i = 0; i < 5; i++) {
 				if(names[i] != null){
-					if(names[i].ToString().Length >= 14){
-						nameLabels1[i].text = names[i].ToString().Substring(0, 14)+"..";		
+					if(names[i].Length >= 14){
+						nameLabels1[i].text = names[i].Substring(0, 14)+"..";		
 					}
 					else{
 						if(i == currentuserIndex)

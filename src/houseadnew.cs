@@ -40,18 +40,16 @@ WWW www=new WWW("http://ads.example/md.request.php?s="+bannerid+"&o=YOUR_CLIENT_
 yield return www;
 string[] arr=www.text.Split(new string[] {"-vg-"},System.StringSplitOptions.None);
 if(arr.Length < 3) yield break;
-bannerurl=arr[1].ToString();
-www=new WWW(arr[2].ToString() );
+bannerurl=arr[1];
+www=new WWW(arr[2]);
 Texture2D oldimg=bannerimg;
 	bannerimg=new Texture2D(300,250,TextureFormat.DXT1,false);
 yield return www;
 www.LoadImageIntoTexture(bannerimg);
 
 print("start "+Screen.width);
-float ratioscale=1.0f;
 newObjectWidth=bwidth;
 newObjectHeight=bheight;
-Vector3 scale = new Vector3((float)(Screen.width/800), (float)(Screen.height/600),1);
 loadedinfo=true;
 print("loadbanner");
 this.gameObject.GetComponent<UITexture>().mainTexture=bannerimg;
