@@ -46,7 +46,7 @@ public static class Scenes
 	}
 
 	/// <summary>Sets a serialized private field, as the inspector does.</summary>
-	static void Set(object target, string field, object value)
+	public static void Set(object target, string field, object value)
 	{
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -134,6 +133,6 @@ public class AdsAnalyticsTests : Scene
 		AnalyticsBehaviour b = new GameObject("Event").AddComponent<AnalyticsBehaviour>();
 		foreach (var (field, value) in new (string, object)[] { ("_onStart", true), ("_category", category),
 			("_actionType", action), ("_adType", AdType.Automatic), ("_levelName", "Forest") })
-			typeof(AnalyticsBehaviour).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(b, value);
+			Scenes.Set(b, field, value);
 	}
 }
